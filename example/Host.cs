@@ -185,7 +185,7 @@ string State() {
 	output.Append(" hit=" + (hit ? hit.name + "@" + Number(MUI_Input.hitPoint.x) + "," + Number(MUI_Input.hitPoint.y) + "," + Number(MUI_Input.hitPoint.z) : "-"));
 	output.AppendLine(" slider=" + Number(slider.value) + " screen=" + MUI_Screen.width + "x" + MUI_Screen.height);
 	if (Engine.keyboard != null && Engine.keyboard.active) {
-		output.AppendLine("phone keyboard: \"" + Engine.keyboard.text + "\" placeholder \"" + Engine.keyboardPlaceholder + "\"");
+		output.AppendLine("phone keyboard: \"" + Engine.keyboard.text + "\" placeholder \"" + Engine.keyboardPlaceholder + "\"" + (Engine.keyboardSecure ? " secure" : ""));
 	}
 	foreach (MUI_InputText field in new MUI_InputText[] { name, password, phone, keyboard.input }) {
 		if (field.gameObject.activeInHierarchy) {

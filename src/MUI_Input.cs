@@ -342,7 +342,11 @@ public class MUI_Input:MonoBehaviour
 		{
 			// Ignore Continous UI Objects: Only can be altered (Radar) 
 			if (hit.collider.gameObject.GetComponent<MUI_Continous>() != null)
+			{
+				if (up)
+					MUIObject	= null;
 				return;
+			}
 			// select MUI Object
 			if (down)
 			{

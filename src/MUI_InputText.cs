@@ -389,9 +389,12 @@ IEnumerator ReadKbdInputCoroutine(int initCursorPos) {
 				placeholder = CloudSave_GameInterface.instance.TranslateText(touchScreenKbdPlaceholderText);
 			}
 			TouchScreenKeyboard.hideInput = hideTouchScreenKbdInput;
-			touchKeyboard = TouchScreenKeyboard.Open(textBeforeCursor, emailInput ? TouchScreenKeyboardType.EmailAddress : TouchScreenKeyboardType.Default, false, false, false, passwordInput, placeholder);
+			touchKeyboard = TouchScreenKeyboard.Open(textBeforeCursor, emailInput ? TouchScreenKeyboardType.EmailAddress : TouchScreenKeyboardType.Default, false, false, passwordInput, false, placeholder);
 			yield return new WaitForSeconds(0.3f);
-			touchKeyboard.text = textBeforeCursor;
+			// Another field may have closed this one during the wait.
+			if (touchKeyboard != null) {
+				touchKeyboard.text = textBeforeCursor;
+			}
 		}
 	}
 

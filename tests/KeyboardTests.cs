@@ -15,7 +15,8 @@ public void PhoneKeyboardAppliesDoneAndCancelKeeps() {
 public void HiddenPhoneKeyboardIsFollowedLiveAndCancelRestores() {
 	Host host = new Host();
 	host.password.text = "old";
-	Assert.Contains("password: \"new\" shows \"***\"", host.Play("phone on", "down 400 400", "up 400 400", "wait 0.4", "kbd new"));
+	Assert.Contains("placeholder \"\" secure", host.Play("phone on", "down 400 400", "up 400 400"));
+	Assert.Contains("password: \"new\" shows \"***\"", host.Play("wait 0.4", "kbd new"));
 	Assert.Contains("password: \"old\"", host.Run("kbd cancel"));
 }
 

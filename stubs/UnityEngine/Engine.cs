@@ -22,10 +22,11 @@ public static Touch[] touches = new Touch[0];
 public static string typed = "";
 public static HashSet<KeyCode> keys = new HashSet<KeyCode>();
 /// <summary>
-/// The phone keyboard opened last, and its placeholder.
+/// The phone keyboard opened last, its placeholder, and whether it hides what is typed.
 /// </summary>
 public static TouchScreenKeyboard keyboard;
 public static string keyboardPlaceholder;
+public static bool keyboardSecure;
 
 internal static bool lastMouseButton;
 internal static Touch[] lastTouches = new Touch[0];

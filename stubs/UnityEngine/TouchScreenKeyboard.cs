@@ -25,6 +25,7 @@ public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyb
 	keyboard.active = true;
 	Engine.keyboard = keyboard;
 	Engine.keyboardPlaceholder = textPlaceholder;
+	Engine.keyboardSecure = secure;
 	return keyboard;
 }
 
