@@ -9,8 +9,8 @@ public class MUI_Input:MonoBehaviour
 	public		static	bool		zoom = false;
 	public		static	float		zoomVal = 0f;
 	public		static	LayerMask	layerMask = 0;		// Layers from 3D world to be hitted and stored in hitPoint and hitObject
-	private		static	Camera		pCamera = null;		// Main Camera for MUI
-	private		static	Camera		pCamera2 = null;	// Alternative Camera to hit world stored in hitPoint and hitObject
+	private		static	Camera		muiCamera = null;		// Main Camera for MUI
+	private		static	Camera		worldCamera = null;	// Alternative Camera to hit world stored in hitPoint and hitObject
 
 	private		static	bool		lastUpdateClickDown = false;
 	public		static	Vector2		dragStart;
@@ -36,8 +36,8 @@ public class MUI_Input:MonoBehaviour
 	{
 		MUIlayerMask	= LayerMask.GetMask("MUI");
 		// A Camera is required on this GameObject; CastRay uses it every time.
-		pCamera 		= GetComponent<Camera>();
-		pCamera2 		= pCamera;
+		muiCamera 		= GetComponent<Camera>();
+		worldCamera 	= muiCamera;
 		dragTreshold	= MUI_Screen.height / 20;
 		// Squared because it is compared with sqrMagnitude. A 1080-pixel screen gives 54, stored
 		// as 2916. The floor of 4 keeps small screens at a 2-pixel minimum.
@@ -56,15 +56,15 @@ public class MUI_Input:MonoBehaviour
 
 	public static Camera GetCamera()
 	{
-		return pCamera;
+		return muiCamera;
 	}
 
 	public static void SetCamera(Camera c)
 	{
 		if (!c)
-			pCamera2 = pCamera;
+			worldCamera = muiCamera;
 		else
-			pCamera2 = c;
+			worldCamera = c;
 	}
 	
 	public static void ClearLayerMask()
@@ -166,12 +166,12 @@ public class MUI_Input:MonoBehaviour
 				vDrag		= Input.GetTouch(0).position - dragStart;
 				if (!drag)
 				{
-					int dTInt = dragTreshold;
+					int threshold = dragTreshold;
 					// With no scroll active, or while a slider is held, any movement of one pixel
 					// or more starts a drag.
 					if (!MUI_Scroll.IsAnyScrollActive() || moveSlider)
-						dTInt = 1;
-					if (vDrag.sqrMagnitude >= dTInt)
+						threshold = 1;
+					if (vDrag.sqrMagnitude >= threshold)
 					{
 						drag        = true;
 						// Cleared so the first drag frame does not jump by the whole threshold
@@ -210,10 +210,10 @@ public class MUI_Input:MonoBehaviour
 			vDrag		= (Vector2)Input.mousePosition - dragStart;
 			if (!drag)
 			{
-				int dTInt = dragTreshold;
+				int threshold = dragTreshold;
 				if (!MUI_Scroll.IsAnyScrollActive() || moveSlider)
-					dTInt = 1;
-				if (vDrag.sqrMagnitude >= dTInt)
+					threshold = 1;
+				if (vDrag.sqrMagnitude >= threshold)
 				{
 					drag        = true;
 					vDrag		= Vector2.zero;
@@ -336,7 +336,7 @@ public class MUI_Input:MonoBehaviour
 		}
 
 		// Cast Ray to Find MUI Object
-		Ray ray = pCamera.ScreenPointToRay(tapPos);
+		Ray ray = muiCamera.ScreenPointToRay(tapPos);
 		RaycastHit hit;
 		if (Physics.Raycast (ray, out hit, 100, MUIlayerMask))
 		{
@@ -386,8 +386,8 @@ public class MUI_Input:MonoBehaviour
 		if (down && layerMask > 0)
 		{
 			// Use alternative camera for raycasting? 
-			if (pCamera != pCamera2)
-				ray = pCamera2.ScreenPointToRay(tapPos);
+			if (muiCamera != worldCamera)
+				ray = worldCamera.ScreenPointToRay(tapPos);
 			if (Physics.Raycast (ray, out hit, 500f, layerMask))
 			{
 				// store hitPoint and hitObject
