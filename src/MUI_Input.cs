@@ -125,8 +125,7 @@ public class MUI_Input:MonoBehaviour
 								   (Input.GetTouch(1).position			   - Input.GetTouch(1).deltaPosition);
 					// Scaled by screen height so a pinch gives the same zoomVal at any resolution.
 					// For example, a 20-pixel spread on a 1000-pixel screen gives 1.
-					float deltaMagnitudeDiff = (cur.magnitude - prev.magnitude) * 50f / Screen.height;
-					zoomVal = deltaMagnitudeDiff;
+					zoomVal = (cur.magnitude - prev.magnitude) * 50f / Screen.height;
 					zoom = true;
 				}
 			}
@@ -361,7 +360,7 @@ public class MUI_Input:MonoBehaviour
 					return;
 				}
 				// Set Move Slider
-				moveSlider	= MUIObject.GetComponent<MUI_Slider>() != null ? true : false;
+				moveSlider	= MUIObject.GetComponent<MUI_Slider>() != null;
 				hitPointMUI = hit.point;
 				MUIObject.SendMessage("Down", SendMessageOptions.DontRequireReceiver);
 			}
